@@ -63,22 +63,23 @@ internal sealed class _SmallBasicProgram
       {
         topufirlat();
       }
-      konum = 380;
-      while(konum >= 0)
+      if(konum == 380)
       {
-        if(basildi == 0)
+        while(konum >= 0)
         {
-          Shapes.Move(top,konum,0);
-          Program.Delay(3);
+          if(basildi == 0)
+          {
+            Shapes.Move(top,konum,0);
+            Program.Delay(3);
+          }
+          else
+          {
+            topufirlat();
+          }
+          konum = konum - 1;
         }
-        else
-        {
-          topufirlat();
-        }
-        konum = konum - 1;
       }
-      // The inner loop exits with konum at -1; adding 1 brings it back to 0, so the outer loop
-      // condition still holds and the sweep repeats.
+      // Steps the sweep right; after the sweep back, it brings konum from -1 to 0.
       konum = konum + 1;
     }
   }

@@ -31,7 +31,8 @@ public class GameTests
     Assert.Contains("400x500", Xdotool("\"^Basketbol Oyunu$\" getwindowgeometry"));
     Xdotool("Basketbol windowfocus key a");
     WaitUntil(() => Field("tus") == "A" & Field("basildi") == 0);
-    WaitUntil(() => Field("konum") <= 203);
+    WaitUntil(() => Field("konum") < 100);
+    WaitUntil(() => Field("konum") >= 187);
     Xdotool("Basketbol windowfocus key space");
     WaitUntil(() => Field("smacsayisi") == 1 & Field("basildi") == 0 & Field("konum") > 300);
     Xdotool("Basketbol windowfocus key space");
